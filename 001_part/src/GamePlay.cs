@@ -101,7 +101,7 @@ public class GamePlay : MonoBehaviour
             LevelCheck = PlayerPrefs.GetInt("Level"); // Get the level number
 
             // loop through level objects and set all but required level to false
-            for (int a = 0; a <= LevelCheck; a++)
+            for (int a = 0; a < Level.Length; a++)
             {
                 Level[a].SetActive(false);
             }
