@@ -13,7 +13,7 @@ public class Loading : MonoBehaviour
         // The previous scene may have left timeScale near 0, which would make the 2-second wait
         // last hours.
         Time.timeScale = 1;
-        StartCoroutine (Loadding1());
+        StartCoroutine (LoadMenu());
 	}
 	
 	// Update is called once per frame
@@ -22,7 +22,7 @@ public class Loading : MonoBehaviour
 
 	}
 
-	IEnumerator Loadding1 ()
+	IEnumerator LoadMenu ()
 	{
 		yield return new WaitForSeconds (2);
 
