@@ -108,9 +108,9 @@ public class GamePlay : MonoBehaviour
 
             // Level indexes both PlayerStartingPoint and Level, so both arrays need at least Level
             // + 1 entries or this throws.
-            transform.position = PlayerStartingPoint[PlayerPrefs.GetInt("Level")].transform.position;
+            transform.position = PlayerStartingPoint[LevelCheck].position;
 
-            transform.rotation = PlayerStartingPoint[PlayerPrefs.GetInt("Level")].transform.rotation;
+            transform.rotation = PlayerStartingPoint[LevelCheck].rotation;
 
             Level[LevelCheck].SetActive(true); // Set up level objects
 
@@ -135,7 +135,7 @@ public class GamePlay : MonoBehaviour
 
                 Directlght.intensity = 1; // Turn on sunlight
 
-                WindAndSnowSfx.GetComponent<AudioSource>().Play(); // Play wind sound
+                WindAndSnowSfx.Play(); // Play wind sound
 
                 // This destroys only the AudioSource component, while the snow branch destroys the
                 // whole GameObject.
@@ -170,7 +170,7 @@ public class GamePlay : MonoBehaviour
 
                 SnowParticles.SetActive(true); // Turn on snow particles
 
-                WindAndSnowSfx.GetComponent<AudioSource>().Play(); // Play wind sounds
+                WindAndSnowSfx.Play(); // Play wind sounds
 
                 Destroy(RainParticles); // Kill rain particles
 
@@ -260,7 +260,7 @@ public class GamePlay : MonoBehaviour
                     if (i < TotalCheckPoints)
                     {
                     
-                        target = CheckPoint[i].gameObject.transform;
+                        target = CheckPoint[i].transform;
                     
                         CheckPoint[i].SetActive(true);
                     }
@@ -313,7 +313,7 @@ public class GamePlay : MonoBehaviour
 
                 SnowParticles.SetActive(true);
 
-                WindAndSnowSfx.GetComponent<AudioSource>().Play();
+                WindAndSnowSfx.Play();
             }
 
         }
