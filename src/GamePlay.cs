@@ -44,7 +44,7 @@ public class GamePlay : MonoBehaviour
 
         public GameObject[] CheckPoint;
 
-        private int i;
+        private int nextPoint;
 
         private int j;
 
@@ -237,9 +237,9 @@ public class GamePlay : MonoBehaviour
             // if player enters a checkpoint, add number of collected checkpoints and go to next one (set it active)
             if (Other.gameObject.CompareTag("CheckPoints"))
             {
-                // i is the index of the next expected checkpoint. Touching any object tagged
-                // CheckPoints advances i by one, whichever child it was.
-                if (i < CheckPoint.Length)
+                // Touching any object tagged CheckPoints advances nextPoint by one, whichever child
+                // it was.
+                if (nextPoint < CheckPoint.Length)
                 {
 
                     Destroy(Other.gameObject);
@@ -248,21 +248,21 @@ public class GamePlay : MonoBehaviour
 
                     CheckText.text = counter + " / " + count;
 
-                    // The entered object and CheckPoint[i] are usually the same object; destroying
+                    // The entered object and CheckPoint[nextPoint] are usually the same object; destroying
                     // both covers the case where they are not.
-                    Destroy(CheckPoint[i]);
+                    Destroy(CheckPoint[nextPoint]);
 
-                    i++;
+                    nextPoint++;
 
                     // After the last checkpoint, target keeps pointing at the destroyed one. The
                     // arrow only moves to the finish if the finish is what P1 or a checkpoint
                     // leads to.
-                    if (i < TotalCheckPoints)
+                    if (nextPoint < TotalCheckPoints)
                     {
                     
-                        target = CheckPoint[i].transform;
+                        target = CheckPoint[nextPoint].transform;
                     
-                        CheckPoint[i].SetActive(true);
+                        CheckPoint[nextPoint].SetActive(true);
                     }
 
                     else
